@@ -174,7 +174,10 @@ namespace RegistryKeyCreationTool
                                     value = Regex.Replace(value, @"[\n\r\t]", " ");
                                     value = value.Replace(" ", "");
                                 }
-                                setting.Value = value;
+                                if (!String.IsNullOrEmpty(value))
+                                {
+                                    setting.Value = value;
+                                }
                                 break;
                             case "SYSTEM.WINDOWS.CONTROLS.GRID":
                                 return;

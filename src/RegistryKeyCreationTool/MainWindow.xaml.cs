@@ -115,7 +115,7 @@ namespace RegistryKeyCreationTool
                 {
                     continue;
                 }
-                FrameworkElement fe = control.Key as FrameworkElement;
+                FrameworkElement fe = control.Key;
                 if (fe != null && fe.GetType() != null)
                 {
                     ApplicationSetting setting = fe.Tag as ApplicationSetting;
